@@ -46,9 +46,9 @@ namespace evteRo.GEO
         /// <returns></returns>
         public static double Mod(double x, double y)
         {
-            // This works like the C# % operator on doubles. The result takes the sign of x, so
-            // Mod(-7,3) is -1, not 2. A y of 0 gives NaN.
-            return x - (y * Math.Truncate(x / y));
+            // The quotient is floored, so the result takes the sign of y: Mod(-7,3) is 2, not the
+            // -1 of the C# % operator. A y of 0 gives NaN.
+            return x - (y * Math.Floor(x / y));
         }
 
         /// <summary>
@@ -1046,10 +1046,11 @@ namespace evteRo.GEO
             double line_angle_2 = LineToLineAngle(line_start_pt, line_end_pt, line_end_pt, point);
             
             // Both angles are measured from the segment direction and fall in [0,360). The point
-            // projects onto the segment when the angle at the start is at most 90 and the angle at
-            // the end is at least 90. For segment (0,0)->(10,0) and point (5,5), the two angles
-            // are 45 and 135, which gives true.
-            return line_angle_2 >= 90 && line_angle_1 <= 90;
+            // projects onto the segment when the angle at the start is within 90 of the segment
+            // direction (at most 90 or at least 270) and the angle at the end lies in [90,270].
+            // For segment (0,0)->(10,0) and point (5,5), the two angles are 45 and 135, and for
+            // (5,-5) they are 315 and 225; both give true.
+            return line_angle_2 >= 90 && line_angle_2 <= 270 && (line_angle_1 <= 90 || line_angle_1 >= 270);
         }
 
         /// <summary>
@@ -1587,16 +1588,16 @@ namespace evteRo.GEO
             //计算线要素的最小距离
             for (int i = 1; i < pt_num; i++)
             {
-                // Each edge is measured as an infinite line, so a point beyond an edge's end may
-                // get a smaller distance than its true distance to the boundary.
-                double dist = PointToLineDist(pt, new PointF(polygon[i - 1].X, polygon[i - 1].Y), new PointF(polygon[i].X, polygon[i].Y));
+                // Each edge is measured as a segment, so a point beyond an edge's end gets its
+                // distance to the nearer end.
+                double dist = PointToLineSegmentDist(pt, new PointF(polygon[i - 1].X, polygon[i - 1].Y), new PointF(polygon[i].X, polygon[i].Y));
                 if (min_dist > dist)
                     min_dist = dist;
             }
             //如果polygon不封闭，还需计算最后一条线
             if (polygon[0] != polygon[pt_num - 1])
             {
-                double dist = PointToLineDist(pt, new PointF(polygon[pt_num - 1].X, polygon[pt_num - 1].Y),
+                double dist = PointToLineSegmentDist(pt, new PointF(polygon[pt_num - 1].X, polygon[pt_num - 1].Y),
                     new PointF(polygon[0].X, polygon[0].Y));
                 if (min_dist > dist)
                     min_dist = dist;
@@ -1726,7 +1727,7 @@ namespace evteRo.GEO
             double max_dist = double.MinValue;
             if (start_index < end_index)
             {
-                for (int i = start_index + 1; i < end_index - 1; i++)
+                for (int i = start_index + 1; i < end_index; i++)
                 {
                     double dist = PointToLineDist(shape_pts[i], shape_pts[start_index], shape_pts[end_index]);
                     if (dist > max_dist)
@@ -1749,7 +1750,7 @@ namespace evteRo.GEO
                         max_dist = dist;
                     }
                 }
-                for (int i = 0; i < end_index - 1; i++)
+                for (int i = 0; i < end_index; i++)
                 {
                     double dist = PointToLineDist(shape_pts[i], shape_pts[start_index], shape_pts[end_index]);
                     if (dist > max_dist)
@@ -1785,7 +1786,7 @@ namespace evteRo.GEO
             double div_value = Math.Sqrt(lc.A * lc.A + lc.B * lc.B);
             if (start_index < end_index)
             {
-                for (int i = start_index + 1; i < end_index - 1; i++)
+                for (int i = start_index + 1; i < end_index; i++)
                 {
                     double dist;
                     // When start and end are the same or almost the same point, the line has no
@@ -1839,7 +1840,7 @@ namespace evteRo.GEO
                         max_dist = dist;
                     }
                 }
-                for (int i = 0; i < end_index - 1; i++)
+                for (int i = 0; i < end_index; i++)
                 {
                     double dist;
                     if (div_value < 0.0001)
@@ -2131,7 +2132,7 @@ namespace evteRo.GEO
         public static RectangleF BoundingBox(RectangleF rect, PointF point)
         {
             // Both edges are compared, so a rectangle with negative size still gives the right
-            // extremes. 1 is added to Right and Bottom, the same as in the Point overload.
+            // extremes. Like the other float overloads, no 1 is added to Right and Bottom.
             float right = Math.Max(rect.Left, point.X);
             right = Math.Max(rect.Right, right);
             float bottom = Math.Max(rect.Top, point.Y);
@@ -2140,7 +2141,7 @@ namespace evteRo.GEO
             left = Math.Min(rect.Right, left);
             float top = Math.Min(rect.Top, point.Y);
             top = Math.Min(rect.Bottom, top);
-            RectangleF new_rect = RectangleF.FromLTRB(left, top, right + 1, bottom + 1);
+            RectangleF new_rect = RectangleF.FromLTRB(left, top, right, bottom);
             return new_rect;
         }
 
@@ -2758,9 +2759,12 @@ namespace evteRo.GEO
                 angle1 = DoublePi + angle1;
             if (angle2 < 0)
                 angle2 = DoublePi + angle2;
-            // Both angles are first mapped to [0, 2*Pi), but the difference is not wrapped. The
-            // result lies in (-360,360), so 350 to 10 gives -340.
-            return (angle2 - angle1) * Geometric.Dev180ByPi;
+            // Both angles are first mapped to [0, 2*Pi), and a negative difference is wrapped as
+            // in LineToLineAngle. The result lies in [0,360), so 350 to 10 gives 20.
+            double angle = angle2 - angle1;
+            if (angle < 0)
+                angle += DoublePi;
+            return angle * Geometric.Dev180ByPi;
         }
         /// <summary>
         /// 对向量进行归一化

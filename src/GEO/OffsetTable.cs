@@ -230,7 +230,7 @@ namespace evteRo.GEO {
 		/// 计算偏移集合相对某一位置的参考程度(-1～100)
 		/// </summary>
 		public double CalReferenceScore(Point location) {
-			double score = 0;
+			double score = -1;
 			if (m_offset_list.Count == 0) {
 				return score;
 			}

@@ -243,6 +243,10 @@ namespace evteRo.IniF
             {
                return Encoding.GetEncoding(1201); // UTF-16BE
             }
+            else if (buf[0] == 0xFF && buf[1] == 0xFE && buf[2] == 0 && buf[3] == 0)
+            {
+               return Encoding.GetEncoding(12000); // UTF-32LE
+            }
             else if (buf[0] == 0xFF && buf[1] == 0xFE)
             {
                return Encoding.GetEncoding(1200); // UTF-16LE
@@ -250,10 +254,6 @@ namespace evteRo.IniF
             else if (buf[0] == 0 && buf[1] == 0 && buf[2] == 0xFE && buf[3] == 0xFF)
             {
                return Encoding.GetEncoding(12001); // UTF-32BE
-            }
-            else if (buf[0] == 0xFF && buf[1] == 0xFE && buf[2] == 0 && buf[3] == 0)
-            {
-               return Encoding.GetEncoding(12000); // UTF-32LE
             }
          }
          catch (Exception e)
@@ -711,7 +711,7 @@ namespace evteRo.IniF
       }
 
       /// 从一个INI文件中载入数据信息, 如果文件不存在, 返回一个空对象
-      private static IniFile LoadFromFile(string file)
+      public static IniFile LoadFromFile(string file)
       {
          if (File.Exists(file))
          {
@@ -727,7 +727,7 @@ namespace evteRo.IniF
       }
 
       /// 从一个INI文件中载入数据信息, 如果文件不存在, 创建一这新的INI文件
-      private static IniFile CreateFromFile(string file)
+      public static IniFile CreateFromFile(string file)
       {
          IniFile ini = new IniFile();
          ini.Load(file);
@@ -735,7 +735,7 @@ namespace evteRo.IniF
       }
 
       /// 快速设置一个键值
-      private static void QuickSetKey(string ini_file, string section_name, string key_name, string value)
+      public static void QuickSetKey(string ini_file, string section_name, string key_name, string value)
       {
          IniFile ini = new IniFile();
          ini.Load(ini_file);
@@ -747,7 +747,7 @@ namespace evteRo.IniF
       }
 
       /// 快速查询一个KEY的值，KEY不存在则使用缺省值
-      private static KeyData QuickQueryKey(string ini_file, string section_name, string key_name, string default_value)
+      public static KeyData QuickQueryKey(string ini_file, string section_name, string key_name, string default_value)
       {
          IniFile ini = new IniFile();
          ini.Load(ini_file);
@@ -769,7 +769,7 @@ namespace evteRo.IniF
       }
 
       /// 快速查询一个段数据
-      private static SectionData QuickQuerySection(string ini_file, string section_name)
+      public static SectionData QuickQuerySection(string ini_file, string section_name)
       {
          IniFile ini = new IniFile();
          ini.Load(ini_file);
@@ -785,7 +785,7 @@ namespace evteRo.IniF
       /// <param name="src_ini1">源INI文件1</param>
       /// <param name="src_ini2">源INI文件2</param>
       /// <returns>两个INI文件之间的差异</returns>
-      private static IniDiffItemCollection Compare(IniFile src_ini1, IniFile src_ini2)
+      public static IniDiffItemCollection Compare(IniFile src_ini1, IniFile src_ini2)
       {
          IniDiffItemCollection diff_results = new IniDiffItemCollection();
 

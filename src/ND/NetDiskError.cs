@@ -1,7 +1,7 @@
 namespace evteRo.ND {
 	/// <summary>
-	/// These are compared against raw uint result codes from drive connection calls, so the numeric
-	/// values must stay as they are. None (0) means success.
+	/// These are compared against raw uint result codes from drive connection calls, so each
+	/// value must equal its Win32 error code. None (0) means success.
 	/// </summary>
 	public enum NetDiskError : uint {
 		None = 0,//没有错误
@@ -21,7 +21,7 @@ namespace evteRo.ND {
 		NotContainer = 1207,//此路径是一个私有的内部路径，无法挂载不属于挂载点的路径
 		ExtendedError = 1208,//发生扩展错误，调用GetLastError()可以得到详细信息
 		NoNetwork = 1222,//没有网络存在错误
-		NotConnected = 2205,//该设备不是连接进程的设备
+		NotConnected = 2250,//该设备不是连接进程的设备
 		OpenFiles = 2401,//挂载点上有等待操作的文件，同时NetWork_CONNECT_UPDATE_PROFILE未启用
 		DeviceInUse = 2404,//设备正在使用中，同时NetWork_CONNECT_UPDATE_PROFILE未启用
 	};
