@@ -50,7 +50,7 @@ namespace evteRo.WA
       public static bool PrintScreen(string path, ImageFormat img_format)
       {
          // Screenshots are grouped in one subfolder per day, such as path\20240105.
-         path = path + "\\" + DateTime.Now.ToString("yyyyMMdd");
+         path = Path.Combine(path, DateTime.Now.ToString("yyyyMMdd"));
          if (!Directory.Exists(path))
          {
             try { Directory.CreateDirectory(path); } catch { }
@@ -64,7 +64,7 @@ namespace evteRo.WA
          bool ret = true;
          // The file name always ends in .jpeg, whatever img_format is passed, and two captures in
          // the same second share one name.
-         string scr_file = path + "\\Screen_" + DateTime.Now.ToString("yyyyMMdd-HHmmss") + ".jpeg";
+         string scr_file = Path.Combine(path, "Screen_" + DateTime.Now.ToString("yyyyMMdd-HHmmss") + ".jpeg");
          // Only the primary screen is captured; its bounds set the bitmap size.
          Bitmap src_bmp = new Bitmap(Screen.PrimaryScreen.Bounds.Width, Screen.PrimaryScreen.Bounds.Height);
          Graphics gg = Graphics.FromImage(src_bmp);
