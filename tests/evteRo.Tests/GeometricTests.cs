@@ -11,7 +11,7 @@ namespace evteRo.Tests
    {
       private static readonly PointF[] Square = { new PointF(0, 0), new PointF(10, 0), new PointF(10, 10), new PointF(0, 10) };
 
-      private static void AssertPoint(double x, double y, PointF actual)
+      internal static void AssertPoint(double x, double y, PointF actual)
       {
          Assert.Equal(x, actual.X, 3);
          Assert.Equal(y, actual.Y, 3);

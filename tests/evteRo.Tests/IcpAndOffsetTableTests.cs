@@ -3,17 +3,12 @@ using System.Drawing;
 using System.Linq;
 using Xunit;
 using evteRo.GEO;
+using static evteRo.Tests.GeometricTests;
 
 namespace evteRo.Tests
 {
    public class IcpAndOffsetTableTests
    {
-      private static void AssertPoint(double x, double y, PointF actual)
-      {
-         Assert.Equal(x, actual.X, 3);
-         Assert.Equal(y, actual.Y, 3);
-      }
-
       [Fact]
       public void RunIcpFindsTheRotationBack()
       {
