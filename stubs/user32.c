@@ -3,6 +3,8 @@
  * "User32.dll"). It exports only GetLastInputInfo, which evteRo.WA.WinAPI.GetLastInput calls:
  * the X server in DISPLAY tells the user's idle time (MIT-SCREEN-SAVER extension), and dwTime
  * gets the tick count of the last input on the clock of Environment.TickCount (ms since boot).
+ * The display connection is opened on the first call and kept for the life of the process: an X
+ * server whose last client leaves may reset, and with it the idle counter.
  */
 #include <stdint.h>
 #include <time.h>
@@ -15,9 +17,10 @@ typedef struct
    uint32_t dwTime;
 } LASTINPUTINFO;
 
+static Display *display;
+
 int GetLastInputInfo(LASTINPUTINFO *plii)
 {
-   Display *display;
    XScreenSaverInfo *info;
    struct timespec now;
    int event_base, error_base;
@@ -25,7 +28,8 @@ int GetLastInputInfo(LASTINPUTINFO *plii)
 
    if (plii == NULL || plii->cbSize != sizeof(LASTINPUTINFO))
       return 0;
-   display = XOpenDisplay(NULL);
+   if (display == NULL)
+      display = XOpenDisplay(NULL);
    if (display == NULL)
       return 0;
    info = XScreenSaverAllocInfo();
@@ -37,6 +41,5 @@ int GetLastInputInfo(LASTINPUTINFO *plii)
       ok = 1;
    }
    XFree(info);
-   XCloseDisplay(display);
    return ok;
 }
