@@ -17,7 +17,7 @@ typedef struct
    uint32_t dwTime;
 } LASTINPUTINFO;
 
-static Display *display;
+static Display *m_display;
 
 int GetLastInputInfo(LASTINPUTINFO *plii)
 {
@@ -28,13 +28,13 @@ int GetLastInputInfo(LASTINPUTINFO *plii)
 
    if (plii == NULL || plii->cbSize != sizeof(LASTINPUTINFO))
       return 0;
-   if (display == NULL)
-      display = XOpenDisplay(NULL);
-   if (display == NULL)
+   if (m_display == NULL)
+      m_display = XOpenDisplay(NULL);
+   if (m_display == NULL)
       return 0;
    info = XScreenSaverAllocInfo();
-   if (info != NULL && XScreenSaverQueryExtension(display, &event_base, &error_base) &&
-       XScreenSaverQueryInfo(display, DefaultRootWindow(display), info))
+   if (info != NULL && XScreenSaverQueryExtension(m_display, &event_base, &error_base) &&
+       XScreenSaverQueryInfo(m_display, DefaultRootWindow(m_display), info))
    {
       clock_gettime(CLOCK_MONOTONIC, &now);
       plii->dwTime = (uint32_t)((uint64_t)now.tv_sec * 1000u + (uint64_t)now.tv_nsec / 1000000u - info->idle);
