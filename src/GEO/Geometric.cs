@@ -1254,8 +1254,11 @@ namespace evteRo.GEO
         /// <returns></returns>
         public static double RectToRectDist(Rectangle rect1, Rectangle rect2)
         {
-            // The distance is the smallest among all eight corners of each rectangle measured to
-            // the other. Overlapping rectangles give 0 when any corner lies inside the other.
+            // Overlapping rectangles give 0, also when they cross with no corner inside the other.
+            // Otherwise the distance is the smallest among all eight corners of each rectangle
+            // measured to the other.
+            if (rect1.IntersectsWith(rect2))
+                return 0;
             double cand1 = PointToRectDist(new Point(rect1.X, rect1.Y), rect2);
             double cand2 = PointToRectDist(new Point(rect1.Right, rect1.Y), rect2);
             double cand3 = PointToRectDist(new Point(rect1.X, rect1.Bottom), rect2);
@@ -2157,31 +2160,37 @@ namespace evteRo.GEO
             if (points.Length <= 2)
                 return false;
             // Region.IsVisible runs a fill-mode hit test, so points on the boundary may be
-            // reported either way. The path and region are not disposed here.
-            GraphicsPath path = new GraphicsPath();
-            path.AddPolygon(points);
-            Region region = new Region(path);
-            return region.IsVisible(tar_pt);
+            // reported either way. The path and region are disposed before returning.
+            using (GraphicsPath path = new GraphicsPath())
+            {
+                path.AddPolygon(points);
+                using (Region region = new Region(path))
+                    return region.IsVisible(tar_pt);
+            }
         }
         public static bool PolygonContainPoint(PointF[] points, PointF tar_pt)
         {
             //问题：边界上的点判断不太准确
             if (points.Length <= 2)
                 return false;
-            GraphicsPath path = new GraphicsPath();
-            path.AddPolygon(points);
-            Region region = new Region(path);
-            return region.IsVisible(tar_pt);
+            using (GraphicsPath path = new GraphicsPath())
+            {
+                path.AddPolygon(points);
+                using (Region region = new Region(path))
+                    return region.IsVisible(tar_pt);
+            }
         }
         public static bool PolygonContainPoint(Point[] points, Point tar_pt)
         {
             //问题：边界上的点判断不太准确
             if (points.Length <= 2)
                 return false;
-            GraphicsPath path = new GraphicsPath();
-            path.AddPolygon(points);
-            Region region = new Region(path);
-            return region.IsVisible(tar_pt);
+            using (GraphicsPath path = new GraphicsPath())
+            {
+                path.AddPolygon(points);
+                using (Region region = new Region(path))
+                    return region.IsVisible(tar_pt);
+            }
         }
         public static bool PointArrayContainPoint(Point[] points, Point tar_pt)
         {

@@ -91,8 +91,10 @@ namespace evteRo.GEO {
 				//============除以样本数量归一化============
 				err /= tgt_pset.Length;
 				//保存变换矩阵
-				dx += ddx;
-				dy += ddy;
+				// The step's rotation also turns the translation found so far, then its shift is added.
+				double old_dx = dx;
+				dx = old_dx * Math.Cos(ddth) - dy * Math.Sin(ddth) + ddx;
+				dy = old_dx * Math.Sin(ddth) + dy * Math.Cos(ddth) + ddy;
 				dth += ddth;
 			} while (Math.Abs(err - ori_err) > 0.00001);// 两次均方偏差是否在一定范围内
 			//返回迭代均方偏差

@@ -255,12 +255,12 @@ namespace evteRo.GEO {
 		}
 		public PointF CalXYFunctionDist(PointF location, PointF offset) {
 			PointF res = new PointF(float.MaxValue, float.MaxValue);
-			// The numerator is zero when the offset matches the fitted plane. LegalFunc is not
-			// checked here.
+			// The numerator is zero when the offset matches the fitted plane, and the plane's
+			// normal is (a, b, 1), so c takes no part in its length. LegalFunc is not checked here.
 			res.X = (float)(Math.Abs(m_cof_x_a * location.X + m_cof_x_b * location.Y + m_cof_x_c + offset.X) /
-							Math.Sqrt(m_cof_x_a * m_cof_x_a + m_cof_x_b * m_cof_x_b + m_cof_x_c * m_cof_x_c + 1.0));
+							Math.Sqrt(m_cof_x_a * m_cof_x_a + m_cof_x_b * m_cof_x_b + 1.0));
 			res.Y = (float)(Math.Abs(m_cof_y_a * location.X + m_cof_y_b * location.Y + m_cof_y_c + offset.Y) /
-							Math.Sqrt(m_cof_y_a * m_cof_y_a + m_cof_y_b * m_cof_y_b + m_cof_y_c * m_cof_y_c + 1.0));
+							Math.Sqrt(m_cof_y_a * m_cof_y_a + m_cof_y_b * m_cof_y_b + 1.0));
 			return res;
 		}
 		/// <summary>

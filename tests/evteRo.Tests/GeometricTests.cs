@@ -120,6 +120,7 @@ namespace evteRo.Tests
          Assert.Equal(0, Geometric.PointToRectDist(new Point(5, 5), rect), 6);
          Assert.Equal(5, Geometric.RectToRectDist(rect, new Rectangle(13, 14, 5, 5)), 6);
          Assert.Equal(0, Geometric.RectToRectDist(rect, new Rectangle(5, 5, 10, 10)), 6);
+         Assert.Equal(0, Geometric.RectToRectDist(rect, new Rectangle(-5, 3, 20, 4)), 6);
 
          Assert.Equal(4, Geometric.PointToLineDist(new PointF(13, 4), new PointF(0, 0), new PointF(10, 0)), 6);
          Assert.Equal(5, Geometric.PointToLineSegmentDist(new PointF(13, 4), new PointF(0, 0), new PointF(10, 0)), 6);

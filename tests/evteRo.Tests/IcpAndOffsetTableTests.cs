@@ -22,6 +22,17 @@ namespace evteRo.Tests
          double err = ICP.RunIcp(out dx, out dy, out dth, target, reference);
          Assert.Equal(angle, dth, 3);
          Assert.True(err < 1e-3, err.ToString());
+
+         // At 20 degrees the first nearest-point pairs are wrong and several steps are taken; the
+         // returned rotation, then shift, still carries each target point onto its reference point.
+         target = reference.Select(p => Geometric.RotatePoint(p, -20)).Select(p => new PointF(p.X + 3, p.Y - 2)).ToArray();
+         ICP.RunIcp(out dx, out dy, out dth, target, reference);
+         Assert.Equal(20, dth * Geometric.Dev180ByPi, 3);
+         for (int i = 0; i < target.Length; i++)
+         {
+            PointF turned = Geometric.RotatePoint(target[i], dth * Geometric.Dev180ByPi);
+            AssertPoint(reference[i].X, reference[i].Y, new PointF(turned.X + (float)dx, turned.Y + (float)dy));
+         }
       }
 
       private static OffsetTable PlaneTable(params PointF[] locations)
@@ -44,7 +55,8 @@ namespace evteRo.Tests
          AssertPoint(17, -9, table.CalFunctionValue_XY(new Point(20, 30)));
          AssertPoint(6, -1, table.CalFunctionValue_XY(new PointF(10, 0)));
          AssertPoint(0, 0, table.CalXYFunctionDist(new PointF(20, 30), new PointF(17, -9)));
-         Assert.True(table.CalXYFunctionDist(new PointF(20, 30), new PointF(18, -9)).X > 0);
+         // One off the plane ox = 1 + 0.5x + 0.2y, whose normal is (-0.5, -0.2, 1).
+         Assert.Equal(1 / Math.Sqrt(1.29), table.CalXYFunctionDist(new PointF(20, 30), new PointF(18, -9)).X, 4);
 
          table = PlaneTable(new PointF(0, 0), new PointF(10, 0), new PointF(0, 10), new PointF(10, 10), new PointF(5, 3));
          table.UpdateCoefficientLR_XY();
