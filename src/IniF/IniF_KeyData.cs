@@ -1,6 +1,7 @@
 using System;
 using System.Linq;
 using System.Text;
+using System.Globalization;
 using System.Drawing;
 using System.Collections.ObjectModel;
 namespace evteRo.IniF
@@ -149,8 +150,8 @@ namespace evteRo.IniF
                 double y = 0;
                 if (items.Length >= 2)
                 {
-                    double.TryParse(items[0], out x);
-                    double.TryParse(items[1], out y);
+                    double.TryParse(items[0], NumberStyles.Float, CultureInfo.InvariantCulture, out x);
+                    double.TryParse(items[1], NumberStyles.Float, CultureInfo.InvariantCulture, out y);
                 }
 
                 // The text is parsed as double and narrowed to float, so values beyond float range
@@ -159,9 +160,10 @@ namespace evteRo.IniF
             }
             set
             {
-                // A culture that writes a comma as decimal separator would put extra commas here
-                // and split the numbers wrongly on reading.
-                m_value = string.Format("{0},{1}", value.X, value.Y);
+                // Numbers are written and read in the invariant culture, so a culture that writes a
+                // comma as decimal separator puts no extra commas here; the same holds for the other
+                // comma-separated float and double values.
+                m_value = string.Format(CultureInfo.InvariantCulture, "{0},{1}", value.X, value.Y);
             }
         }
         public Rectangle ValueRectangle
@@ -203,17 +205,17 @@ namespace evteRo.IniF
                 float height = 0;
                 if (items.Length >= 4)
                 {
-                    float.TryParse(items[0], out x);
-                    float.TryParse(items[1], out y);
-                    float.TryParse(items[2], out width);
-                    float.TryParse(items[3], out height);
+                    float.TryParse(items[0], NumberStyles.Float, CultureInfo.InvariantCulture, out x);
+                    float.TryParse(items[1], NumberStyles.Float, CultureInfo.InvariantCulture, out y);
+                    float.TryParse(items[2], NumberStyles.Float, CultureInfo.InvariantCulture, out width);
+                    float.TryParse(items[3], NumberStyles.Float, CultureInfo.InvariantCulture, out height);
                 }
 
                 return new RectangleF(x, y, width, height);
             }
             set
             {
-                m_value = string.Format("{0},{1},{2},{3}", value.X, value.Y, value.Width, value.Height);
+                m_value = string.Format(CultureInfo.InvariantCulture, "{0},{1},{2},{3}", value.X, value.Y, value.Width, value.Height);
             }
         }
         public Color ValueColor
@@ -289,15 +291,15 @@ namespace evteRo.IniF
                 float height = 0;
                 if (items.Length >= 2)
                 {
-                    float.TryParse(items[0], out width);
-                    float.TryParse(items[1], out height);
+                    float.TryParse(items[0], NumberStyles.Float, CultureInfo.InvariantCulture, out width);
+                    float.TryParse(items[1], NumberStyles.Float, CultureInfo.InvariantCulture, out height);
                 }
 
                 return new SizeF(width, height);
             }
             set
             {
-                m_value = string.Format("{0},{1}", value.Width, value.Height);
+                m_value = string.Format(CultureInfo.InvariantCulture, "{0},{1}", value.Width, value.Height);
             }
         }
         public DateTime ValueDateTime
@@ -446,7 +448,7 @@ namespace evteRo.IniF
                     float[] values = new float[length];
                     for (int i = 0; i < length; ++i)
                     {
-                        float.TryParse(items[i], out values[i]);
+                        float.TryParse(items[i], NumberStyles.Float, CultureInfo.InvariantCulture, out values[i]);
                     }
                     return values;
                 }
@@ -458,7 +460,7 @@ namespace evteRo.IniF
                 StringBuilder str = new StringBuilder();
                 for (int i = 0; i < value.Length; ++i)
                 {
-                    str.Append(value[i].ToString() + ",");
+                    str.Append(value[i].ToString(CultureInfo.InvariantCulture) + ",");
                 }
                 m_value = str.ToString();
             }
@@ -475,7 +477,7 @@ namespace evteRo.IniF
                     double[] values = new double[length];
                     for (int i = 0; i < length; ++i)
                     {
-                        double.TryParse(items[i], out values[i]);
+                        double.TryParse(items[i], NumberStyles.Float, CultureInfo.InvariantCulture, out values[i]);
                     }
                     return values;
                 }
@@ -487,7 +489,7 @@ namespace evteRo.IniF
                 StringBuilder str = new StringBuilder();
                 for (int i = 0; i < value.Length; ++i)
                 {
-                    str.Append(value[i].ToString() + ",");
+                    str.Append(value[i].ToString(CultureInfo.InvariantCulture) + ",");
                 }
                 m_value = str.ToString();
             }
@@ -562,8 +564,8 @@ namespace evteRo.IniF
                 {
                     
                     // Parsed straight as float, unlike ValuePointF, which goes through double.
-                    float.TryParse(items[i << 1], out x);
-                    float.TryParse(items[(i << 1) + 1], out y);
+                    float.TryParse(items[i << 1], NumberStyles.Float, CultureInfo.InvariantCulture, out x);
+                    float.TryParse(items[(i << 1) + 1], NumberStyles.Float, CultureInfo.InvariantCulture, out y);
                     points[i] = new PointF(x, y);
                 }
                 return points;
@@ -573,7 +575,7 @@ namespace evteRo.IniF
                 StringBuilder str = new StringBuilder();
                 foreach (PointF pos in value)
                 {
-                    str.Append(pos.X.ToString() + "," + pos.Y.ToString() + ",");
+                    str.Append(pos.X.ToString(CultureInfo.InvariantCulture) + "," + pos.Y.ToString(CultureInfo.InvariantCulture) + ",");
                 }
                 m_value = str.ToString();
             }

@@ -109,14 +109,6 @@ namespace evteRo.IniF
             m_name = name;
             m_keys = keys;
         }
-        /// <summary>
-        /// The finalizer empties the key collection, which may be shared through Keys or the
-        /// constructor above.
-        /// </summary>
-        ~SectionData()
-        {
-            m_keys.Clear();
-        }
         public SectionData Clone()
         {
             // A clone is always flagged valid, whatever this section's flag is.

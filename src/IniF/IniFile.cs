@@ -308,16 +308,6 @@ namespace evteRo.IniF
          Load(file);
       }
 
-      /// 析构函数
-      /// <summary>
-      /// To clear all datas
-      /// </summary>
-      ~IniFile()
-      {
-         // The finalizer clears the section list, which is also locked there.
-         Clear();
-      }
-
       /// 从一文件中载入数据
       /// <summary>
       /// To load ini file infomation
@@ -531,19 +521,23 @@ namespace evteRo.IniF
 
             // 线程锁
             Monitor.Enter(m_sections);
-
-            // 解析所有的段对象
-            foreach (SectionData section in m_sections)
+            try
             {
-               // Sections that are not Valid are left out of the saved file.
-               if (section.Valid)
+               // 解析所有的段对象
+               foreach (SectionData section in m_sections)
                {
-                  sw.Write(section.ToString(apart_equal_sign) + "\r\n");
+                  // Sections that are not Valid are left out of the saved file.
+                  if (section.Valid)
+                  {
+                     sw.Write(section.ToString(apart_equal_sign) + "\r\n");
+                  }
                }
             }
-
-            // 线程解锁
-            Monitor.Exit(m_sections);
+            finally
+            {
+               // 线程解锁
+               Monitor.Exit(m_sections);
+            }
          }
          catch (Exception e)
          {

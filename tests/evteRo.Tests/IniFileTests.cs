@@ -1,7 +1,9 @@
 using System;
 using System.Drawing;
+using System.Globalization;
 using System.IO;
 using System.Linq;
+using System.Runtime.CompilerServices;
 using System.Text;
 using Xunit;
 using evteRo.IniF;
@@ -103,6 +105,27 @@ namespace evteRo.Tests
          Assert.Equal(0, IniFile.QuickQuerySection(file, "Missing").KeyCount);
       }
 
+      [MethodImpl(MethodImplOptions.NoInlining)]
+      private static KeyCollection HandOutKeys(KeyCollection keys)
+      {
+         new SectionData("A", keys).ToString();
+         IniFile ini = new IniFile();
+         ini.LoadByString("[A]\nk=v\n");
+         return ini["A"].Keys;
+      }
+
+      [Fact]
+      public void HandedOutKeysOutliveTheirSectionAndFile()
+      {
+         KeyCollection keys = new KeyCollection();
+         keys.Add(new KeyData("k", "v"));
+         KeyCollection file_keys = HandOutKeys(keys);
+         GC.Collect();
+         GC.WaitForPendingFinalizers();
+         Assert.Equal("v", Assert.Single(keys).Value);
+         Assert.Equal("v", Assert.Single(file_keys).Value);
+      }
+
       [Fact]
       public void LoadFromFileAndCreateFromFile()
       {
@@ -185,6 +208,22 @@ namespace evteRo.Tests
 
          key.Value = "1,2,3";
          Assert.Equal(new[] { new PointF(1, 2) }, key.ValuePointFArray);
+
+         // A culture with a comma as decimal separator puts no extra commas in the text.
+         CultureInfo culture = CultureInfo.CurrentCulture;
+         try
+         {
+            CultureInfo.CurrentCulture = new CultureInfo("de-DE");
+            key.ValuePointF = new PointF(1.5f, -2.25f);
+            Assert.Equal("1.5,-2.25", key.Value);
+            Assert.Equal(new PointF(1.5f, -2.25f), key.ValuePointF);
+            key.ValueDoubleArray = new[] { 0.5, 3 };
+            Assert.Equal(new[] { 0.5, 3 }, key.ValueDoubleArray);
+         }
+         finally
+         {
+            CultureInfo.CurrentCulture = culture;
+         }
 
          key.ValueString = "line1\r\nline2";
          Assert.Equal("line1\\r\\nline2", key.Value);
