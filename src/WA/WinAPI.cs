@@ -19,7 +19,7 @@ namespace evteRo.WA
       }
 
       // Get the Last input time in milliseconds
-      [DllImport("User32.dll", CharSet = CharSet.Unicode)]
+      [DllImport("User32.dll", CharSet = CharSet.Unicode, SetLastError = true)]
       public static extern bool GetLastInputInfo(ref LASTINPUTINFO plii);
 
       /// Get idle time in milliseconds
@@ -36,8 +36,9 @@ namespace evteRo.WA
          if (GetLastInputInfo(ref lastInPut))
          {
             // Both values are tick counts since boot in milliseconds, so the difference is the
-            // idle time; for example 500000 minus 380000 gives 120000 ms, two minutes.
-            return TimeSpan.FromMilliseconds(systemUptime - lastInPut.dwTime);
+            // idle time; for example 500000 minus 380000 gives 120000 ms, two minutes. Both are
+            // taken as 32-bit ticks, so the difference stays right after the count wraps.
+            return TimeSpan.FromMilliseconds(unchecked(systemUptime - (int)lastInPut.dwTime));
          }
          else
          {
@@ -67,11 +68,11 @@ namespace evteRo.WA
          string scr_file = Path.Combine(path, "Screen_" + DateTime.Now.ToString("yyyyMMdd-HHmmss") + ".jpeg");
          // Only the primary screen is captured; its bounds set the bitmap size.
          Bitmap src_bmp = new Bitmap(Screen.PrimaryScreen.Bounds.Width, Screen.PrimaryScreen.Bounds.Height);
-         Graphics gg = Graphics.FromImage(src_bmp);
-         gg.CopyFromScreen(0, 0, 0, 0, src_bmp.Size);
-         gg.Dispose();
          try
          {
+            // A failed screen copy, like a failed save, gives false and releases both objects.
+            using (Graphics gg = Graphics.FromImage(src_bmp))
+               gg.CopyFromScreen(0, 0, 0, 0, src_bmp.Size);
             src_bmp.Save(scr_file, img_format);
          }
          catch
