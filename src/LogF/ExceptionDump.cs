@@ -94,13 +94,18 @@ namespace evteRo.LogF
          finally
          {
             // Errors are not caught here, so a failed dump propagates to the caller after the
-            // writer is closed and the lock released.
-            sw?.Close();
-
-            // Lock over
-            if (lock_taken)
+            // writer is closed and the lock released, also when the close itself fails.
+            try
             {
-               Monitor.Exit(m_dump_lock);
+               sw?.Close();
+            }
+            finally
+            {
+               // Lock over
+               if (lock_taken)
+               {
+                  Monitor.Exit(m_dump_lock);
+               }
             }
          }
       }

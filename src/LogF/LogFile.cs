@@ -249,13 +249,19 @@ namespace evteRo.LogF
          }
          finally
          {
-            if (sw != null)
+            // The lock is released also when closing the file fails.
+            try
             {
-               sw.Close(); // 关闭文件
+               if (sw != null)
+               {
+                  sw.Close(); // 关闭文件
+               }
             }
-
-            // 解锁
-            Monitor.Exit(m_log_locker);
+            finally
+            {
+               // 解锁
+               Monitor.Exit(m_log_locker);
+            }
          }
       }
    }

@@ -1,5 +1,7 @@
 using System;
 using System.IO;
+using System.Runtime.InteropServices;
+using System.Threading.Tasks;
 using Xunit;
 using evteRo.IniF;
 using evteRo.LogF;
@@ -14,6 +16,26 @@ namespace evteRo.Tests
       {
          if (Directory.Exists(m_dir))
             Directory.Delete(m_dir, true);
+      }
+
+      [DllImport("libc")]
+      private static extern int memfd_create(string name, uint flags);
+      [DllImport("libc")]
+      private static extern int fcntl(int fd, int cmd, int arg);
+      [DllImport("libc")]
+      private static extern int symlink(string target, string link_path);
+
+      // The file links to an in-memory file sealed against growing: it opens, but the buffered text
+      // is refused when it is flushed at the close, as on a full disk. The write must fail, and its
+      // lock be free again for another thread.
+      private static void FailsOnCloseAndUnlocks(string file, Action write)
+      {
+         int fd = memfd_create("full", 2); // MFD_ALLOW_SEALING
+         Assert.Equal(0, fcntl(fd, 1033, 4)); // F_ADD_SEALS, F_SEAL_GROW
+         Directory.CreateDirectory(Path.GetDirectoryName(file));
+         Assert.Equal(0, symlink("/proc/self/fd/" + fd, file));
+         Assert.Throws<UnauthorizedAccessException>(write);
+         Assert.True(Task.Run(() => Assert.Throws<UnauthorizedAccessException>(write)).Wait(5000), "The lock stayed held.");
       }
 
       [Fact]
@@ -32,6 +54,9 @@ namespace evteRo.Tests
          new LogFile(false, m_dir + "off" + Path.DirectorySeparatorChar).WriteLog("nothing");
          new LogFile().WriteLog("nothing");
          Assert.Empty(Directory.GetFiles(m_dir + "off"));
+
+         LogFile full = new LogFile(true, m_dir + "full" + Path.DirectorySeparatorChar);
+         FailsOnCloseAndUnlocks(full.LogFilePath + DateTime.Now.ToString("yyyyMMdd_HH") + ".log", () => full.WriteLog("lost"));
       }
 
       [Fact]
@@ -91,6 +116,17 @@ namespace evteRo.Tests
          Assert.Contains("Message:\r\n   second failure\r\n\r\nContext:\r\n   None\r\n", text);
          Assert.EndsWith("N/A", text);
          Assert.Equal(2, text.Split(new[] { "#####\r\n" }, StringSplitOptions.None).Length - 1);
+
+         try
+         {
+            ExceptionDump.DumpPath = m_dir + "full" + Path.DirectorySeparatorChar;
+            FailsOnCloseAndUnlocks(ExceptionDump.DumpPath + "ExcDump_" + DateTime.Now.ToString("yyyyMMdd") + ".exd",
+               () => ExceptionDump.DumpToFile(new InvalidOperationException("lost")));
+         }
+         finally
+         {
+            ExceptionDump.DumpPath = saved_path;
+         }
       }
    }
 }
