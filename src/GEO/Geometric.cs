@@ -625,7 +625,7 @@ namespace evteRo.GEO
         public static PointF RotatePoint(PointF src_pt, PointF ref_pt, RotateFlipType rotate_type)
         {
             PointF rotate_pt = PointF.Empty;
-            PointF src_dis = PointF.Empty; ;
+            PointF src_dis = PointF.Empty;
             // The offset is taken relative to ref_pt, so each case turns about the reference point
             // and not the origin.
             src_dis.X = src_pt.X - ref_pt.X;
@@ -1004,10 +1004,10 @@ namespace evteRo.GEO
             // Atan2 gives (-180,180]. Adding 360 to negative angles maps the result into [0,360).
             // In screen coordinates Y grows downward, so a positive angle turns clockwise on
             // screen.
-            double Result = Math.Atan2((double)(end_pt.Y - start_pt.Y), (double)(end_pt.X - start_pt.X)) * Dev180ByPi;
-            if (Result < 0)
-                return 360 + Result;
-            return Result;
+            double result = Math.Atan2(end_pt.Y - start_pt.Y, end_pt.X - start_pt.X) * Dev180ByPi;
+            if (result < 0)
+                return 360 + result;
+            return result;
         }
         /// <summary>
         /// 以线段交叉点pt2为旋转点，计算线段<pt1,pt2>旋转到线段<pt2,pt3>的角度大小
@@ -1066,8 +1066,7 @@ namespace evteRo.GEO
             // These are the coefficients of the line through both points. For (0,0) and (2,2) they
             // are A = -2, B = 2, C = 0, so -2x + 2y = 0.
             float c = point1.X * point2.Y - point2.X * point1.Y;
-            LineCoefficients lc = new LineCoefficients(a, b, c);
-            return lc;
+            return new LineCoefficients(a, b, c);
         }
         /// <summary>
         /// 计算直线AX+BY+C=0中的ABC
@@ -1082,8 +1081,7 @@ namespace evteRo.GEO
             // The product is cast to float first, so it cannot overflow int, although it may lose
             // precision.
             float c = (float)point1.X * (float)point2.Y - (float)point2.X * (float)point1.Y;
-            LineCoefficients lc = new LineCoefficients(a, b, c);
-            return lc;
+            return new LineCoefficients(a, b, c);
         }
         /// <summary>
         /// 把线段两端分别缩进指定距离
@@ -1108,12 +1106,12 @@ namespace evteRo.GEO
             float dist = (float)Math.Sqrt(dx * dx + dy * dy);
             // Each shrink amount is a fraction of the segment length, applied along (dx, dy). A
             // shrink larger than the length moves the point past the other end.
-            float delta_x_start = shrink_start / dist;
-            float delta_y_end = shrink_end / dist;
-            new_start_pt.X = line_start_pt.X + dx * delta_x_start;
-            new_start_pt.Y = line_start_pt.Y + dy * delta_x_start;
-            new_end_pt.X = line_end_pt.X - dx * delta_y_end;
-            new_end_pt.Y = line_end_pt.Y - dy * delta_y_end;
+            float start_ratio = shrink_start / dist;
+            float end_ratio = shrink_end / dist;
+            new_start_pt.X = line_start_pt.X + dx * start_ratio;
+            new_start_pt.Y = line_start_pt.Y + dy * start_ratio;
+            new_end_pt.X = line_end_pt.X - dx * end_ratio;
+            new_end_pt.Y = line_end_pt.Y - dy * end_ratio;
             return true;
         }
 
@@ -1158,18 +1156,18 @@ namespace evteRo.GEO
             return new PointF(pt1.X + pt2.X, pt1.Y + pt2.Y);
         }
 
-        //计算两点between之间的距离，点坐标为int
+        //计算两点之间的距离，点坐标为int
         public static double PointToPointDist(int point1_x, int point1_y, int point2_x, int point2_y)
         {
             return PointToPointDist(new Point(point1_x, point1_y), new Point(point2_x, point2_y));
         }
-        //计算两点between之间的距离，点坐标为float
+        //计算两点之间的距离，点坐标为float
         public static double PointToPointDist(float point1_x, float point1_y, float point2_x, float point2_y)
         {
             return PointToPointDist(new PointF(point1_x, point1_y), new PointF(point2_x, point2_y));
         }
         /// <summary>
-        /// 计算两点between之间的距离
+        /// 计算两点之间的距离
         /// </summary>
         /// <param name="point1"></param>
         /// <param name="point2"></param>
@@ -1182,7 +1180,7 @@ namespace evteRo.GEO
             return Math.Sqrt(width * width + height * height);
         }
         /// <summary>
-        /// 计算两点between之间的距离
+        /// 计算两点之间的距离
         /// </summary>
         /// <param name="point1"></param>
         /// <param name="point2"></param>
@@ -1349,7 +1347,7 @@ namespace evteRo.GEO
             }
             // For degenerate coefficients the result is the origin. The other overloads return the
             // start point in that case.
-            return (PointF)Point.Empty;
+            return PointF.Empty;
         }
 
         public static bool PointToLineSegmentProjection(Point pt, Point line_start_pt,
@@ -1886,58 +1884,58 @@ namespace evteRo.GEO
                 // caller never shares the input array.
                 return (PointF[])shape_pts.Clone();
             }
-            List<int> bking_pts = new List<int>();
+            List<int> split_indices = new List<int>();
             //RDP
-            bking_pts.Add(0);
-            bking_pts.Add(shape_pts.Length - 1);
-            bool b = true;
+            split_indices.Add(0);
+            split_indices.Add(shape_pts.Length - 1);
+            bool is_inserted = true;
             // The split points stay in index order. After each insertion the scan starts again
             // from the first pair, because the list shifted under the loop. The loop ends only
             // when no pair has a point farther than param_dist. The cost is up to one full rescan
             // per inserted vertex.
-            while (b)
+            while (is_inserted)
             {
-                b = false;
-                int count = bking_pts.Count;
+                is_inserted = false;
+                int count = split_indices.Count;
                 for (int i = 1; i < count; i++)
                 {
                     //寻找最远点
-                    int index = SearchVertex(shape_pts, bking_pts[i - 1], bking_pts[i], param_dist);
+                    int index = SearchVertex(shape_pts, split_indices[i - 1], split_indices[i], param_dist);
                     //进行插入
                     if (index >= 0)
                     {
                         // Inserting at position i places the new index between its two neighbours,
                         // so the list stays sorted by index. This only holds while SearchVertex
                         // returns indices inside the span it was given.
-                        bking_pts.Insert(i, index);
-                        b = true;
+                        split_indices.Insert(i, index);
+                        is_inserted = true;
                         break;
                     }
                 }
             }
-            if (bking_pts.Count > 2)
+            if (split_indices.Count > 2)
             {
                 //测试剔除串
-                for (int i = 1; i < bking_pts.Count - 1; i++)
+                for (int i = 1; i < split_indices.Count - 1; i++)
                 {
                     // PointToLineDist measures against the infinite line, not the segment. A point
                     // that lies beyond either neighbour but close to the extended line is removed
                     // as well.
-                    if (Geometric.PointToLineDist(shape_pts[bking_pts[i]], shape_pts[bking_pts[i - 1]], shape_pts[bking_pts[i + 1]])
+                    if (Geometric.PointToLineDist(shape_pts[split_indices[i]], shape_pts[split_indices[i - 1]], shape_pts[split_indices[i + 1]])
                         < param_dist)
                     {
-                        bking_pts.RemoveAt(i);
+                        split_indices.RemoveAt(i);
                         i -= 1;
                     }
                 }
             }
-            int vertex_num = bking_pts.Count;
+            int vertex_num = split_indices.Count;
             PointF[] new_shape_pts = new PointF[vertex_num];
             for (int i = 0; i < vertex_num; i++)
             {
-                new_shape_pts[i] = shape_pts[bking_pts[i]];
+                new_shape_pts[i] = shape_pts[split_indices[i]];
             }
-            bking_pts.Clear();
+            split_indices.Clear();
             return new_shape_pts;
         }
         /// <summary>
@@ -1960,59 +1958,59 @@ namespace evteRo.GEO
             {
                 return (PointF[])shape_pts.Clone();
             }
-            List<int> all_bking_pts = new List<int>();
+            List<int> all_split_indices = new List<int>();
             for (int block_id = 0; block_id < block_count; block_id++)
             {
-                List<int> bking_pts = new List<int>();
+                List<int> split_indices = new List<int>();
                 //RDP
-                bking_pts.Add(block_id * block_size);
+                split_indices.Add(block_id * block_size);
                 if (block_id == block_count - 1)//最后一块
-                    bking_pts.Add(shape_pts.Length - 1);
+                    split_indices.Add(shape_pts.Length - 1);
                 else
-                    bking_pts.Add((block_id + 1) * block_size - 1);
-                bool b = true;
-                while (b)
+                    split_indices.Add((block_id + 1) * block_size - 1);
+                bool is_inserted = true;
+                while (is_inserted)
                 {
-                    b = false;
-                    int count = bking_pts.Count;
+                    is_inserted = false;
+                    int count = split_indices.Count;
                     for (int i = 1; i < count; i++)
                     {
                         //寻找最远点
-                        int index = SearchVertex(shape_pts, bking_pts[i - 1], bking_pts[i], param_dist);
+                        int index = SearchVertex(shape_pts, split_indices[i - 1], split_indices[i], param_dist);
                         //进行插入
                         if (index >= 0)
                         {
-                            bking_pts.Insert(i, index);
-                            b = true;
+                            split_indices.Insert(i, index);
+                            is_inserted = true;
                             break;
                         }
                     }
                 }
-                // The indices of each block are appended in order, so all_bking_pts stays
+                // The indices of each block are appended in order, so all_split_indices stays
                 // ascending across blocks. The removal pass below may then drop a block edge as
                 // well.
-                all_bking_pts.AddRange(bking_pts);
+                all_split_indices.AddRange(split_indices);
             }
-            if (all_bking_pts.Count > 2)
+            if (all_split_indices.Count > 2)
             {
                 //测试剔除串
-                for (int i = 1; i < all_bking_pts.Count - 1; i++)
+                for (int i = 1; i < all_split_indices.Count - 1; i++)
                 {
-                    if (Geometric.PointToLineDist(shape_pts[all_bking_pts[i]], shape_pts[all_bking_pts[i - 1]], shape_pts[all_bking_pts[i + 1]])
+                    if (Geometric.PointToLineDist(shape_pts[all_split_indices[i]], shape_pts[all_split_indices[i - 1]], shape_pts[all_split_indices[i + 1]])
                         < param_dist)
                     {
-                        all_bking_pts.RemoveAt(i);
+                        all_split_indices.RemoveAt(i);
                         i -= 1;
                     }
                 }
             }
-            int vertex_num = all_bking_pts.Count;
+            int vertex_num = all_split_indices.Count;
             PointF[] new_shape_pts = new PointF[vertex_num];
             for (int i = 0; i < vertex_num; i++)
             {
-                new_shape_pts[i] = shape_pts[all_bking_pts[i]];
+                new_shape_pts[i] = shape_pts[all_split_indices[i]];
             }
-            all_bking_pts.Clear();
+            all_split_indices.Clear();
             return new_shape_pts;
         }
         //多边形抽稀
@@ -2022,24 +2020,24 @@ namespace evteRo.GEO
             {
                 return (PointF[])polygon.Clone();
             }
-            List<int> bking_pts = new List<int>();
+            List<int> split_indices = new List<int>();
             //RDP
-            bking_pts.Add(0);
-            bking_pts.Add(polygon.Length - 1);
-            bool b = true;
-            while (b)
+            split_indices.Add(0);
+            split_indices.Add(polygon.Length - 1);
+            bool is_inserted = true;
+            while (is_inserted)
             {
-                b = false;
-                int count = bking_pts.Count;
+                is_inserted = false;
+                int count = split_indices.Count;
                 for (int i = 1; i < count; i++)
                 {
                     //寻找最远点
-                    int index = SearchVertex(polygon, bking_pts[i - 1], bking_pts[i], param_dist);
+                    int index = SearchVertex(polygon, split_indices[i - 1], split_indices[i], param_dist);
                     //进行插入
                     if (index >= 0)
                     {
-                        bking_pts.Insert(i, index);
-                        b = true;
+                        split_indices.Insert(i, index);
+                        is_inserted = true;
                         break;
                     }
                 }
@@ -2048,34 +2046,34 @@ namespace evteRo.GEO
             // the split between the new last kept vertex and the new first one is searched again,
             // so the seam can move to a farther point. With fewer than four entries this step is
             // skipped and only the duplicate end is removed.
-            if (polygon[0] == polygon[polygon.Length - 1] && bking_pts.Count >= 4)
+            if (polygon[0] == polygon[polygon.Length - 1] && split_indices.Count >= 4)
             {
-                bking_pts.RemoveAt(bking_pts.Count - 1);
-                bking_pts.RemoveAt(0);
+                split_indices.RemoveAt(split_indices.Count - 1);
+                split_indices.RemoveAt(0);
                 // Here start_index is greater than end_index, so SearchVertex takes its
                 // wrap-around branch. It scans from the start index to the end of the array and
                 // then from 0 toward the end index.
-                int index = SearchVertex(polygon, bking_pts[bking_pts.Count - 1], bking_pts[0], param_dist);
+                int index = SearchVertex(polygon, split_indices[split_indices.Count - 1], split_indices[0], param_dist);
                 if (index >= 0)
-                    bking_pts.Insert(0, index);
+                    split_indices.Insert(0, index);
             }
             else
             {
-                bking_pts.RemoveAt(bking_pts.Count - 1);
+                split_indices.RemoveAt(split_indices.Count - 1);
             }
 
-            int vertex_num = bking_pts.Count;
+            int vertex_num = split_indices.Count;
             // One extra slot holds the closing point.
             PointF[] new_shape_pts = new PointF[vertex_num + 1];
             for (int i = 0; i < vertex_num; i++)
             {
-                new_shape_pts[i] = polygon[bking_pts[i]];
+                new_shape_pts[i] = polygon[split_indices[i]];
             }
             // The output is always closed by repeating the first kept vertex, even when the input
             // ring was open. The result therefore has one more entry than the number of kept
             // indices.
             new_shape_pts[vertex_num] = new_shape_pts[0];
-            bking_pts.Clear();
+            split_indices.Clear();
             return new_shape_pts;
         }
 
@@ -2100,8 +2098,7 @@ namespace evteRo.GEO
             // Right and Bottom are exclusive in Rectangle, so 1 is added to include the extreme
             // pixel. The points (0,0) and (4,2) give a 5x3 box. An empty array overflows
             // int.MinValue + 1 into a strange box.
-            Rectangle rect = Rectangle.FromLTRB(left, top, right + 1, bottom + 1);
-            return rect;
+            return Rectangle.FromLTRB(left, top, right + 1, bottom + 1);
         }
         /// <summary>
         /// 计算外接点数组的矩形
@@ -2123,8 +2120,7 @@ namespace evteRo.GEO
             }
             // Floor and Ceiling expand the box to integer edges. Unlike the Point overload, there
             // is no +1, so points (0.5,0) and (2,2) give 0..2 by 0..2.
-            Rectangle rect = Rectangle.FromLTRB((int)Math.Floor(left), (int)Math.Floor(top), (int)Math.Ceiling(right), (int)Math.Ceiling(bottom));
-            return rect;
+            return Rectangle.FromLTRB((int)Math.Floor(left), (int)Math.Floor(top), (int)Math.Ceiling(right), (int)Math.Ceiling(bottom));
         }
         /// <summary>
         /// 计算外接点数组的矩形
@@ -2144,8 +2140,7 @@ namespace evteRo.GEO
             left = Math.Min(rect.Right, left);
             float top = Math.Min(rect.Top, point.Y);
             top = Math.Min(rect.Bottom, top);
-            RectangleF new_rect = RectangleF.FromLTRB(left, top, right, bottom);
-            return new_rect;
+            return RectangleF.FromLTRB(left, top, right, bottom);
         }
 
         /// <summary>
