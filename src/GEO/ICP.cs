@@ -55,7 +55,7 @@ namespace evteRo.GEO {
 		/// 目标点到参考点集合的距离度量
 		/// </summary>
 		public static double RunIcp(out double dx, out double dy, out double dth, PointF[] tgt_pset, PointF[] ref_pset) {
-			double err = 0, k = 0;
+			double err = 0;
 			PointF[] target = new PointF[tgt_pset.Length]; // 用于保存匹配时的目标点
 			for (int i = 0; i < tgt_pset.Length; i++) {
 				target[i] = tgt_pset[i];
@@ -69,7 +69,6 @@ namespace evteRo.GEO {
 			// NaN.
 			do //使用迭代方式逼近最优的旋转与平移矩阵
 			{
-				k += 1;
 				double ddx, ddy, ddth;
 				// ============执行迭代步============
 				RunIcpStep(out ddx, out ddy, out ddth, target, ref_pset);

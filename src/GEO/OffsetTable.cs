@@ -242,9 +242,9 @@ namespace evteRo.GEO {
 				sum_y += m_offset_list[i].Location.Y;
 				sum_dist += PointToPointDist(m_offset_list[i].Location, new PointF(location.X, location.Y));
 			}
-			sum_dist /= (double)m_offset_list.Count;
-			double mean_x = sum_x / (double)m_offset_list.Count;
-			double mean_y = sum_y / (double)m_offset_list.Count;
+			sum_dist /= m_offset_list.Count;
+			double mean_x = sum_x / m_offset_list.Count;
+			double mean_y = sum_y / m_offset_list.Count;
 			// Score is 100 * (1 - centroid distance / mean sample distance). Samples (0,0) and
 			// (2,0) score 100 at (1,0) and 0 at (3,0). The centroid is never farther than the mean
 			// distance, so, up to rounding, the score lies in 0..100. It is NaN if every sample
@@ -276,8 +276,8 @@ namespace evteRo.GEO {
 				sum_x += m_offset_list[i].Offset.X;
 				sum_y += m_offset_list[i].Offset.Y;
 			}
-			sum_x /= (double)m_offset_list.Count;
-			sum_y /= (double)m_offset_list.Count;
+			sum_x /= m_offset_list.Count;
+			sum_y /= m_offset_list.Count;
 			return new PointF((float)sum_x, (float)sum_y);
 		}
 		public OffsetTable Clone() {
