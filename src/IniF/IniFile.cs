@@ -19,7 +19,7 @@ namespace evteRo.IniF
       {
          // Reading an unknown section through the indexer creates and adds it rather than
          // returning null.
-         get { return FineSectionData(index); }
+         get { return FindSectionData(index); }
       }
 
       public SectionCollection Sections
@@ -274,7 +274,7 @@ namespace evteRo.IniF
          return Encoding.Default;
       }
 
-      private SectionData FineSectionData(string index)
+      private SectionData FindSectionData(string index)
       {
          // Search from array
          foreach (SectionData section in m_sections)
@@ -362,7 +362,7 @@ namespace evteRo.IniF
                if (line_buf.Length < 2)
                   continue;
 
-               // Motes?
+               // Comments?
                if (IsLineComment(line_buf))
                   continue;
 
@@ -455,7 +455,7 @@ namespace evteRo.IniF
                if (line_buf.Length < 2)
                   continue;
 
-               // Motes?
+               // Comments?
                if (IsLineComment(line_buf))
                   continue;
 
@@ -656,14 +656,14 @@ namespace evteRo.IniF
       public void RemoveSection(string section)
       {
          // 搜索段对象
-         SectionData but = SearchSection(section);
+         SectionData found_section = SearchSection(section);
 
          // 线程锁
          Monitor.Enter(m_sections);
 
-         if (but != null)
+         if (found_section != null)
          {
-            m_sections.Remove(but);
+            m_sections.Remove(found_section);
          }
 
          Monitor.Exit(m_sections);
@@ -831,18 +831,18 @@ namespace evteRo.IniF
 
          // The second pass only adds keys missing from the first file, so shared keys are not
          // reported twice.
+         SectionData ini1_match_section = null;
          foreach (SectionData ini2_section2 in src_ini2.Sections)
          {
             bool ini1_sec_exists = src_ini1.IsSectionExists(ini2_section2.Name);
             if (ini1_sec_exists)
             {
-               // The variable named ini2_section here holds the first file's section.
-               ini2_section = src_ini1[ini2_section2.Name];
+               ini1_match_section = src_ini1[ini2_section2.Name];
             }
 
             foreach (KeyData ini2_key in ini2_section2.Keys)
             {
-               if (!ini1_sec_exists || !ini2_section.IsKeyExists(ini2_key.Name))
+               if (!ini1_sec_exists || !ini1_match_section.IsKeyExists(ini2_key.Name))
                {
                   IniDiffItem diff_item = default(IniDiffItem);
                   diff_item.SectionName = ini2_section2.Name;
