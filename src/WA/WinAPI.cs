@@ -26,19 +26,19 @@ namespace evteRo.WA
       public static TimeSpan GetLastInput()
       {
          // Get the system uptime
-         int systemUptime = Environment.TickCount;
+         int system_uptime = Environment.TickCount;
 
-         LASTINPUTINFO lastInPut = new LASTINPUTINFO();
+         LASTINPUTINFO last_input = new LASTINPUTINFO();
          // The API rejects the call unless cbSize holds the structure size, which is 8 bytes for
          // two uint fields.
-         lastInPut.cbSize = (uint)Marshal.SizeOf(lastInPut);
+         last_input.cbSize = (uint)Marshal.SizeOf(last_input);
 
-         if (GetLastInputInfo(ref lastInPut))
+         if (GetLastInputInfo(ref last_input))
          {
             // Both values are tick counts since boot in milliseconds, so the difference is the
             // idle time; for example 500000 minus 380000 gives 120000 ms, two minutes. Both are
             // taken as 32-bit ticks, so the difference stays right after the count wraps.
-            return TimeSpan.FromMilliseconds(unchecked(systemUptime - (int)lastInPut.dwTime));
+            return TimeSpan.FromMilliseconds(unchecked(system_uptime - (int)last_input.dwTime));
          }
          else
          {
@@ -71,8 +71,8 @@ namespace evteRo.WA
          try
          {
             // A failed screen copy, like a failed save, gives false and releases both objects.
-            using (Graphics gg = Graphics.FromImage(src_bmp))
-               gg.CopyFromScreen(0, 0, 0, 0, src_bmp.Size);
+            using (Graphics graphics = Graphics.FromImage(src_bmp))
+               graphics.CopyFromScreen(0, 0, 0, 0, src_bmp.Size);
             src_bmp.Save(scr_file, img_format);
          }
          catch
